@@ -1,0 +1,11 @@
+namespace IconMobileApp.Models
+{
+    public class User
+    {
+        public int Id { get; set; }
+        public string FullName { get; set; }
+        public string Image { get; set; }
+        public string Email { get; set; }
+        public string Password { get; set; }
+    }
+}

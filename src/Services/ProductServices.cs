@@ -1,0 +1,34 @@
+using IconMobileApp.Models;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+
+namespace IconMobileApp.Services
+{
+    class ProductServices
+    {
+
+        public async Task<object> LoadProductSize(ProductSize ps)
+        {
+
+            RestClient.RestClient<String> restClient = new RestClient.RestClient<String>();
+
+            ApiRequest apiRequest = new ApiRequest()
+            {
+                ApplicationCode = "YOUR-APPLICATION-CODE",
+                SessionToken = IconMobileApp.Helpers.Settings.SessionToken,
+                Data = ps
+            };
+
+
+            var response = await restClient.PostAsync(apiRequest, "product/getproductsize");
+          
+
+            return response;
+        }
+
+
+    }
+}

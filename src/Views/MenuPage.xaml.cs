@@ -1,0 +1,31 @@
+using Plugin.Settings;
+using System;
+using Xamarin.Forms;
+
+namespace IconMobileApp.Views
+{
+    public partial class MenuPage : MasterDetailPage
+    {
+        public MenuPage()
+        {
+            this.Title = "Dashboard";
+            InitializeComponent();
+            FullName.Text = IconMobileApp.Helpers.Settings.UserFullname.ToUpper();
+        }
+
+        private async void SettingsClicked(object sender, EventArgs e)
+        {
+            await this.Navigation.PushAsync(new SettingsPage());
+        }
+
+        private async void HistoryClicked(object sender, EventArgs e)
+        {
+            await this.Navigation.PushAsync(new ScanHistoryPage());
+        }
+
+        private async void Logout(object sender, EventArgs e)
+        {
+            await this.Navigation.PushAsync(new LoginPage());
+        }
+    }
+}

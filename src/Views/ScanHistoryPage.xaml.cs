@@ -1,0 +1,21 @@
+using System;
+using Xamarin.Forms;
+
+namespace IconMobileApp.Views
+{
+    public partial class ScanHistoryPage : ContentPage
+    {
+        public ScanHistoryPage()
+        {
+            InitializeComponent();
+            this.Title = "Scan History";
+        }
+
+        protected override async void OnAppearing()
+        {
+            myListView.ItemsSource = await App.Database.GetSessionScansAsync();
+        }
+
+
+    }
+}
