@@ -1,3 +1,4 @@
+using IconMobileApp.Models;
 using Plugin.Settings;
 using System;
 using Xamarin.Forms;
@@ -26,6 +27,13 @@ namespace IconMobileApp.Views
         private async void Logout(object sender, EventArgs e)
         {
             await this.Navigation.PushAsync(new LoginPage());
+        }
+
+        private async void ScanCompleted(object sender, EventArgs e)
+        {
+            var text = ((Entry)sender).Text;
+            await App.Database.SaveSessionScanAsync(new SessionScan { Url = text });
+            await this.Navigation.PushAsync(new ProductPage(text));
         }
     }
 }
