@@ -52,7 +52,7 @@ public static class Phone
         }
         for (int idle = 0, waited = 0; idle < 2 && waited < 10000; waited += 20)
         {
-            Show();
+            Appear();
             if (MainThread.Queue.TryTake(out var work, 20)) { work(); idle = 0; }
             else idle = MainThread.Handlers == 0 && Http.Active == 0 ? idle + 1 : 0;
         }
@@ -61,6 +61,12 @@ public static class Phone
 
     static string Show()
     {
+        var page = Appear();
+        return string.Join("\n", new[] { "== " + page.Title }.Concat(Lines(page)));
+    }
+
+    static Page Appear()
+    {
         var page = Current();
         if (page != shown)
         {
@@ -68,7 +74,7 @@ public static class Phone
             shown = page;
             page.SendAppearing();
         }
-        return string.Join("\n", new[] { "== " + page.Title }.Concat(Lines(page)));
+        return page;
     }
 
     static Page Current() => Application.Current.MainPage is NavigationPage nav ? nav.CurrentPage : Application.Current.MainPage;
