@@ -11,6 +11,14 @@ namespace Host;
 public static class Phone
 {
     static Page shown;
+    static string alerts = "";
+
+    // An alert is shown above the page and answered at once with its accept button.
+    static Phone() => MessagingCenter.Subscribe<Page, AlertArguments>(typeof(Phone), Page.AlertSignalName, (page, alert) =>
+    {
+        alerts += $"! {alert.Title}: {alert.Message}\n";
+        alert.SetResult(true);
+    });
 
     public static void Main()
     {
@@ -62,7 +70,9 @@ public static class Phone
     static string Show()
     {
         var page = Appear();
-        return string.Join("\n", new[] { "== " + page.Title }.Concat(Lines(page)));
+        var text = alerts + string.Join("\n", new[] { "== " + page.Title }.Concat(Lines(page)));
+        alerts = "";
+        return text;
     }
 
     static Page Appear()
@@ -72,6 +82,7 @@ public static class Phone
         {
             shown?.SendDisappearing();
             shown = page;
+            page.IsPlatformEnabled = true;
             page.SendAppearing();
         }
         return page;
