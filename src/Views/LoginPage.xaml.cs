@@ -14,7 +14,14 @@ namespace IconMobileApp.Views
 
         private async void LoginClicked(object sender, EventArgs e)
         {
-            await new UserServices().Login(new User { Email = Email.Text, Password = Password.Text });
+            try
+            {
+                await new UserServices().Login(new User { Email = Email.Text, Password = Password.Text });
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert("Error", ex.Message, "OK");
+            }
         }
     }
 }

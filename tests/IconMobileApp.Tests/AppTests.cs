@@ -84,6 +84,8 @@ public class AppTests : IClassFixture<InventoryApi>
         Phone.Do("back");
         Assert.StartsWith("== \nimage: \nBrand:\n", Phone.Do("type Scan http://shop.example/app/inventory_item_size/101/4"));
         Phone.Do("back");
+        Assert.StartsWith("! Error: ", Phone.Do("type Scan http://shop.example/app/inventory_item_size/101"));
+        Phone.Do("back");
         Settings.SessionToken = "expired";
         Assert.StartsWith("== \nimage: \nBrand:\n", Phone.Do("type Scan " + Product));
     }
