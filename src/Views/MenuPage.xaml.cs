@@ -24,9 +24,12 @@ namespace IconMobileApp.Views
             await this.Navigation.PushAsync(new ScanHistoryPage());
         }
 
-        private async void Logout(object sender, EventArgs e)
+        private void Logout(object sender, EventArgs e)
         {
-            await this.Navigation.PushAsync(new LoginPage());
+            IconMobileApp.Helpers.Settings.SessionToken = string.Empty;
+            IconMobileApp.Helpers.Settings.UserFullname = string.Empty;
+            IconMobileApp.Helpers.Settings.UserID = 0;
+            Application.Current.MainPage = new NavigationPage(new LoginPage());
         }
 
         private async void ScanCompleted(object sender, EventArgs e)

@@ -102,9 +102,11 @@ public class AppTests : IClassFixture<InventoryApi>
     }
 
     [Fact]
-    public void LogoutOpensTheLoginPage()
+    public void LogoutEndsTheSession()
     {
         Assert.StartsWith("== Dashboard", SignIn());
         Assert.StartsWith("== Login", Phone.Do("tap Logout"));
+        Assert.Equal("", Settings.SessionToken);
+        Assert.StartsWith("== Login", Phone.Do("back"));
     }
 }
