@@ -9,11 +9,11 @@ namespace IconMobileApp.RestClient
     public class RestClient<T>
     {
         private const string WebServiceUrl = "http://api.inventory.example/";
+        private static readonly HttpClient client = new HttpClient();
         public async Task<object> PostAsync(ApiRequest apiRequest, string methodName)
         {
             var requestMessage = JsonConvert.SerializeObject(apiRequest, Formatting.Indented);
 
-            var client = new HttpClient();
             var content = new StringContent(requestMessage);
             content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 

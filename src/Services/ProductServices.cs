@@ -17,7 +17,7 @@ namespace IconMobileApp.Services
 
             ApiRequest apiRequest = new ApiRequest()
             {
-                ApplicationCode = "YOUR-APPLICATION-CODE",
+                ApplicationCode = IconMobileApp.Helpers.Settings.ApplicationCode,
                 SessionToken = IconMobileApp.Helpers.Settings.SessionToken,
                 Data = ps
             };

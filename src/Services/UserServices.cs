@@ -13,7 +13,7 @@ namespace IconMobileApp.Services
         {
             RestClient.RestClient<String> restClient = new RestClient.RestClient<String>();
 
-            ApiRequest apiRequest = new ApiRequest() { ApplicationCode = "YOUR-APPLICATION-CODE", SessionToken = null, Data = user };
+            ApiRequest apiRequest = new ApiRequest() { ApplicationCode = IconMobileApp.Helpers.Settings.ApplicationCode, SessionToken = null, Data = user };
 
             var response = await restClient.PostAsync(apiRequest, "user/login");
 

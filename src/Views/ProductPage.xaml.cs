@@ -34,17 +34,17 @@ namespace IconMobileApp.Views
                     var json = response as JObject;
                     this.Title = "SKU: " + json.Value<string>("sku");
                     ProductImage.Source = "http://shop.example/Content/ProductImages/200/" + json.Value<string>("product_image");
-                    Brand.Text = json.Value<string>("brand_name").ToUpper();
-                    Category.Text = json.Value<string>("category_name").ToUpper();
-                    Color.Text = json.Value<string>("color_name").ToUpper();
-                    ProductSizeLabel.Text = json.Value<string>("size").ToUpper();
-                    Subcategory.Text = json.Value<string>("subcategory_name").ToUpper();
-                    Gender.Text = json.Value<string>("gender_name").ToUpper();
-                    AvailabelQty.Text = json.Value<string>("available_quantity").ToUpper();
-                    TotalQty.Text = json.Value<string>("total_quantity").ToUpper();
-                    BlockedQty.Text = json.Value<string>("blocked_quantity").ToUpper();
-                    TransitQty.Text = json.Value<string>("transit_quantity").ToUpper();
-                    SoldAndShippedQty.Text = json.Value<string>("sold_and_shipped_quantity").ToUpper();
+                    Brand.Text = json.Value<string>("brand_name")?.ToUpper();
+                    Category.Text = json.Value<string>("category_name")?.ToUpper();
+                    Color.Text = json.Value<string>("color_name")?.ToUpper();
+                    ProductSizeLabel.Text = json.Value<string>("size")?.ToUpper();
+                    Subcategory.Text = json.Value<string>("subcategory_name")?.ToUpper();
+                    Gender.Text = json.Value<string>("gender_name")?.ToUpper();
+                    AvailabelQty.Text = json.Value<string>("available_quantity")?.ToUpper();
+                    TotalQty.Text = json.Value<string>("total_quantity")?.ToUpper();
+                    BlockedQty.Text = json.Value<string>("blocked_quantity")?.ToUpper();
+                    TransitQty.Text = json.Value<string>("transit_quantity")?.ToUpper();
+                    SoldAndShippedQty.Text = json.Value<string>("sold_and_shipped_quantity")?.ToUpper();
                 }
             }
             catch (Exception ex)
