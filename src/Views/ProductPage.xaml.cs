@@ -14,10 +14,10 @@ namespace IconMobileApp.Views
         {
             InitializeComponent();
 
-            taskHARDCODE(QR);
+            LoadProductSize(QR);
         }
 
-        private async Task taskHARDCODE(string QR)
+        private async Task LoadProductSize(string QR)
         {
             try
             {
@@ -40,7 +40,7 @@ namespace IconMobileApp.Views
                     ProductSizeLabel.Text = json.Value<string>("size")?.ToUpper();
                     Subcategory.Text = json.Value<string>("subcategory_name")?.ToUpper();
                     Gender.Text = json.Value<string>("gender_name")?.ToUpper();
-                    AvailabelQty.Text = json.Value<string>("available_quantity")?.ToUpper();
+                    AvailableQty.Text = json.Value<string>("available_quantity")?.ToUpper();
                     TotalQty.Text = json.Value<string>("total_quantity")?.ToUpper();
                     BlockedQty.Text = json.Value<string>("blocked_quantity")?.ToUpper();
                     TransitQty.Text = json.Value<string>("transit_quantity")?.ToUpper();

@@ -13,7 +13,7 @@ namespace IconMobileApp.Views
 
         protected override async void OnAppearing()
         {
-            myListView.ItemsSource = await App.Database.GetSessionScansAsync();
+            ScanListView.ItemsSource = await App.Database.GetSessionScansAsync();
         }
 
 
