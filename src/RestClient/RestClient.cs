@@ -18,7 +18,7 @@ namespace IconMobileApp.RestClient
             content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
             var response = await client.PostAsync(WebServiceUrl + methodName, content);
-            return (JsonConvert.DeserializeObject(response.Content.ReadAsStringAsync().Result, typeof(ApiResponse)) as ApiResponse).Response;
+            return JsonConvert.DeserializeObject<ApiResponse>(response.Content.ReadAsStringAsync().Result).Response;
         }
 
     }

@@ -23,10 +23,7 @@ namespace IconMobileApp.Services
             };
 
 
-            var response = await restClient.PostAsync(apiRequest, "product/getproductsize");
-          
-
-            return response;
+            return await restClient.PostAsync(apiRequest, "product/getproductsize");
         }
 
 

@@ -23,11 +23,9 @@ namespace IconMobileApp.Views
             {
                 string[] split = QR.Replace("http://shop.example/app/inventory_item_size/", "").Split('/');
 
-                ProductServices ps = new ProductServices();
-
                 ProductSize product_size = new ProductSize() { SizeID = split[1], ProductID = split[0] };
 
-                var response = await ps.LoadProductSize(product_size);
+                var response = await new ProductServices().LoadProductSize(product_size);
 
                 if (response != null)
                 {
